@@ -1,0 +1,114 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace AutoInstaller.Tests
+{
+    public class FormTests : IDisposable
+    {
+        private AutoInstallerForm form;
+        private Thread ui;
+
+        // Starts the main window as Program does, on its own UI thread, with the given system language.
+        private void Open(string culture)
+        {
+            var shown = new ManualResetEventSlim();
+            ui = new Thread(() =>
+            {
+                form = new AutoInstallerForm();
+                form.Shown += (s, e) => shown.Set();
+                Application.Run(form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.CurrentUICulture = new CultureInfo(culture);
+            ui.Start();
+            Assert.True(shown.Wait(30000), "window did not open");
+        }
+
+        private T On<T>(Func<T> action) => (T)form.Invoke(action);
+
+        private Control Find(string name) => form.Controls.Find(name, true)[0];
+
+        private ToolStripMenuItem Item(string name)
+        {
+            ToolStripItemCollection items = ((MenuStrip)Find("menuStrip_AutoInstallerForm")).Items;
+            return (ToolStripMenuItem)(items[name] ?? ((ToolStripMenuItem)items["languagesToolStripMenuItem"]).DropDownItems[name]);
+        }
+
+        private bool[] LanguagesChecked() => On(() => new[] { Item("germanToolStripMenuItem").Checked, Item("englishToolStripMenuItem").Checked, Item("frenchToolStripMenuItem").Checked });
+
+        public void Dispose()
+        {
+            if (ui != null && ui.IsAlive) { form.BeginInvoke((MethodInvoker)Application.ExitThread); }
+            Assert.True(ui == null || ui.Join(30000), "window did not close");
+        }
+
+        [Fact]
+        public void Start_ShowsWindowInSystemLanguage()
+        {
+            Open("fr-FR");
+            Assert.Equal(new[] { false, false, true }, LanguagesChecked());
+            Assert.Equal("DRAMELIN-CLOUD Programme d'installation", On(() => Find("lbl_Title").Text));
+            Assert.Equal("Installer", On(() => Find("btn_Install").Text));
+            Assert.Equal("Langues", On(() => Item("languagesToolStripMenuItem").Text));
+            Assert.Equal("Enregistrer", On(() => form.argumentsForm.BTN_ArgumentsSave.Text));
+        }
+
+        [Fact]
+        public void Start_WithoutWindowsStandIn_ShowsOsError()
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe") + "\"") { UseShellExecute = false };
+            info.EnvironmentVariables.Remove("LD_PRELOAD");
+            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
+            using (Process app = Process.Start(info))
+            using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name ^Error$") { UseShellExecute = false }))
+            {
+                bool found = search.WaitForExit(30000) && search.ExitCode == 0;
+                if (!search.HasExited) { search.Kill(); }
+                app.Kill();
+                Assert.True(found, "no error box");
+            }
+        }
+
+        [Fact]
+        public void LanguagesMenu_SwitchesEveryText()
+        {
+            Open("en-US");
+            On(() => { Item("germanToolStripMenuItem").PerformClick(); return 0; });
+            Assert.Equal(new[] { true, false, false }, LanguagesChecked());
+            Assert.Equal("DRAMELIN-CLOUD Installationsprogramm", On(() => Find("lbl_Title").Text));
+            Assert.Equal("Parameter", On(() => Item("parameterToolStripMenuItem").Text));
+            Assert.Equal("Citrix Receiver installieren", On(() => form.argumentsForm.CB_ArgumentsReceiver.Text));
+        }
+
+        [Fact]
+        public void Parameters_TicksExcludeEachOtherAndAreSaved()
+        {
+            ArgumentsForm.receiverChecked = ArgumentsForm.workspaceChecked = ArgumentsForm.passwordChecked = false;
+            Open("en-US");
+            On(() => { Item("parameterToolStripMenuItem").PerformClick(); return 0; });
+            ArgumentsForm parameters = On(() => form.argumentsForm);
+            Assert.True(On(() => parameters.Visible));
+            Assert.Equal(On(() => form.Location), On(() => parameters.Location));
+
+            On(() => { Click(parameters.CB_ArgumentsWorkspace); Click(parameters.CB_ArgumentsReceiver); Click(parameters.CB_ArgumentsPassword); return 0; });
+            Assert.Equal(new[] { true, false, true }, On(() => new[] { parameters.CB_ArgumentsReceiver.Checked, parameters.CB_ArgumentsWorkspace.Checked, parameters.CB_ArgumentsPassword.Checked }));
+            On(() => { parameters.BTN_ArgumentsSave.PerformClick(); return 0; });
+            Assert.False(On(() => parameters.Visible));
+            Assert.True(ArgumentsForm.receiverChecked && ArgumentsForm.passwordChecked && !ArgumentsForm.workspaceChecked);
+
+            On(() => { Item("parameterToolStripMenuItem").PerformClick(); return 0; });
+            Assert.NotSame(parameters, On(() => form.argumentsForm));
+            Assert.Equal(new[] { true, false, true }, On(() => new[] { form.argumentsForm.CB_ArgumentsReceiver.Checked, form.argumentsForm.CB_ArgumentsWorkspace.Checked, form.argumentsForm.CB_ArgumentsPassword.Checked }));
+            ArgumentsForm.receiverChecked = ArgumentsForm.passwordChecked = false;
+        }
+
+        // A click as the user gives it: the box toggles itself, then its Click handler runs.
+        private static void Click(CheckBox box) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+    }
+}
