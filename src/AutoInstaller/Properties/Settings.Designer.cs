@@ -12,5 +12,14 @@ namespace AutoInstaller.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://downloads.vendor.example/downloads/")]
+        public string DownloadServer {
+            get {
+                return ((string)(this["DownloadServer"]));
+            }
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace AutoInstaller
             {
                 thr_installNetFramework = new Thread(new ThreadStart(delegate
                 {
-                    AutoInstallerForm.AIF.downloadFile(".NET Framework", "https://downloads.vendor.example/downloads/NET_Framework/NET_Framework.exe", "C:\\NET_Framework.exe");
+                    AutoInstallerForm.AIF.downloadFile(".NET Framework", Properties.Settings.Default.DownloadServer + "NET_Framework/NET_Framework.exe", "C:\\NET_Framework.exe");
                     while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                     AutoInstallerForm.AIF.executeExe(true, ".NET Framework", "C:\\NET_Framework.exe", "/q /norestart", "", false);
                 }));
@@ -47,7 +47,7 @@ namespace AutoInstaller
             thr_installCPP2008 = new Thread(new ThreadStart(delegate
             {
                 if (thr_installNetFramework != null) { thr_installNetFramework.Join(); }
-                AutoInstallerForm.AIF.downloadFile("CPP 2008", "https://downloads.vendor.example/downloads/C_PlusPlus/Visual_C_PP_2008.exe", "C:\\Visual_C_PP_2008.exe");
+                AutoInstallerForm.AIF.downloadFile("CPP 2008", Properties.Settings.Default.DownloadServer + "C_PlusPlus/Visual_C_PP_2008.exe", "C:\\Visual_C_PP_2008.exe");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(true, "CPP 2008", "C:\\Visual_C_PP_2008.exe", "/install /quiet /norestart", "", false);
             }));
@@ -60,7 +60,7 @@ namespace AutoInstaller
             thr_installCPP2013 = new Thread(new ThreadStart(delegate
             {
                 if (thr_installCPP2008 != null) { thr_installCPP2008.Join(); }
-                AutoInstallerForm.AIF.downloadFile("CPP 2013", "https://downloads.vendor.example/downloads/C_PlusPlus/Visual_C_PP_2013.exe", "C:\\Visual_C_PP_2013.exe");
+                AutoInstallerForm.AIF.downloadFile("CPP 2013", Properties.Settings.Default.DownloadServer + "C_PlusPlus/Visual_C_PP_2013.exe", "C:\\Visual_C_PP_2013.exe");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(true, "CPP 2013", "C:\\Visual_C_PP_2013.exe", "/install /quiet /norestart", "", false);
             }));
@@ -73,7 +73,7 @@ namespace AutoInstaller
             thr_installCPP2015 = new Thread(new ThreadStart(delegate
             {
                 if (thr_installCPP2013 != null) { thr_installCPP2013.Join(); }
-                AutoInstallerForm.AIF.downloadFile("CPP 2015", "https://downloads.vendor.example/downloads/C_PlusPlus/Visual_C_PP_2015.exe", "C:\\Visual_C_PP_2015.exe");
+                AutoInstallerForm.AIF.downloadFile("CPP 2015", Properties.Settings.Default.DownloadServer + "C_PlusPlus/Visual_C_PP_2015.exe", "C:\\Visual_C_PP_2015.exe");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(true, "CPP 2015", "C:\\Visual_C_PP_2015.exe", "/install /quiet /norestart", "", false);
             }));
@@ -86,7 +86,7 @@ namespace AutoInstaller
             thr_uninstallCitrix = new Thread(new ThreadStart(delegate
             {
                 if (thr_installCPP2015 != null) { thr_installCPP2015.Join(); }
-                AutoInstallerForm.AIF.downloadFile("CleanupUtility", "https://downloads.vendor.example/downloads/citrix/ReceiverCleanupUtility.exe", "C:\\ReceiverCleanupUtility.exe");
+                AutoInstallerForm.AIF.downloadFile("CleanupUtility", Properties.Settings.Default.DownloadServer + "citrix/ReceiverCleanupUtility.exe", "C:\\ReceiverCleanupUtility.exe");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(false, "CleanupUtility", "C:\\ReceiverCleanupUtility.exe", "/silent", "Citrix", false);
             }));
@@ -100,7 +100,7 @@ namespace AutoInstaller
             thr_uninstallTricerat = new Thread(new ThreadStart(delegate
             {
                 if (thr_uninstallCitrix != null) { thr_uninstallCitrix.Join(); }
-                AutoInstallerForm.AIF.downloadFile("TriceratRemovalScript", "https://downloads.vendor.example/downloads/receiverTricerat/TriceratRemovalScript.exe", "C:\\TriceratRemovalScript.exe");
+                AutoInstallerForm.AIF.downloadFile("TriceratRemovalScript", Properties.Settings.Default.DownloadServer + "receiverTricerat/TriceratRemovalScript.exe", "C:\\TriceratRemovalScript.exe");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(false, "TriceratRemovalScript", "C:\\TriceratRemovalScript.exe", "", "Tricerat ScrewDriver", false);
             }));
@@ -116,25 +116,25 @@ namespace AutoInstaller
                 if (thr_uninstallTricerat != null) { thr_uninstallTricerat.Join(); }
                 if (ArgumentsForm.receiverChecked)
                 {
-                    AutoInstallerForm.AIF.downloadFile("Citrix Receiver", "https://downloads.vendor.example/downloads/citrix/CitrixReceiver.exe", "C:\\CitrixReceiver.exe");
+                    AutoInstallerForm.AIF.downloadFile("Citrix Receiver", Properties.Settings.Default.DownloadServer + "citrix/CitrixReceiver.exe", "C:\\CitrixReceiver.exe");
                 }
                 else if (ArgumentsForm.workspaceChecked)
                 {
-                    AutoInstallerForm.AIF.downloadFile("Citrix Workspace App", "https://downloads.vendor.example/downloads/citrix/CitrixWorkspaceApp.exe", "C:\\CitrixWorkspaceApp.exe");
+                    AutoInstallerForm.AIF.downloadFile("Citrix Workspace App", Properties.Settings.Default.DownloadServer + "citrix/CitrixWorkspaceApp.exe", "C:\\CitrixWorkspaceApp.exe");
                 }
                 else
                 {
-                    AutoInstallerForm.AIF.downloadFile("Citrix Workspace App LTSR", "https://downloads.vendor.example/downloads/citrix/CitrixWorkspaceAppLTSR.exe", "C:\\CitrixWorkspaceAppLTSR.exe");
+                    AutoInstallerForm.AIF.downloadFile("Citrix Workspace App LTSR", Properties.Settings.Default.DownloadServer + "citrix/CitrixWorkspaceAppLTSR.exe", "C:\\CitrixWorkspaceAppLTSR.exe");
                 }
 
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 if (ArgumentsForm.receiverChecked)
                 {
-                    AutoInstallerForm.AIF.executeExe(true, "Citrix Receiver", "C:\\CitrixReceiver.exe", "/Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", "", false);
+                    AutoInstallerForm.AIF.executeExe(true, "Citrix Receiver", "C:\\CitrixReceiverWeb.exe", "/Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", "", false);
                 }
                 else if (ArgumentsForm.workspaceChecked)
                 {
-                    AutoInstallerForm.AIF.executeExe(true, "Citrix Workspace App", "C:\\CitrixWorkspaceApp.exe", "/Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", "", false);
+                    AutoInstallerForm.AIF.executeExe(true, "Citrix Workspace App", "C:\\CitrixWorkspaceAppWeb.exe", "/Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", "", false);
                 }
                 else
                 {
@@ -151,7 +151,7 @@ namespace AutoInstaller
             {
                 if (thr_uninstallTricerat != null) { thr_uninstallTricerat.Join(); }
                 if (thr_installCitrix != null) { thr_installCitrix.Join(); }
-                AutoInstallerForm.AIF.downloadFile("Tricerat ScrewDriver x64", "https://downloads.vendor.example/downloads/receiverTricerat/ScrewDriversClient_x64.msi", "C:\\ScrewDriversClient_x64.msi");
+                AutoInstallerForm.AIF.downloadFile("Tricerat ScrewDriver x64", Properties.Settings.Default.DownloadServer + "receiverTricerat/ScrewDriversClient_x64.msi", "C:\\ScrewDriversClient_x64.msi");
                 while (AutoInstallerForm.FileDownloadFinished == false) { Thread.Sleep(3000); }
                 AutoInstallerForm.AIF.executeExe(true, "Tricerat ScrewDriver x64", "C:\\ScrewDriversClient_x64.msi", "/qn APPDIR=\"C:\\Program Files\\Tricerat\"", "", true);
             }));

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 namespace AutoInstaller.Tests
@@ -110,5 +111,97 @@ namespace AutoInstaller.Tests
 
         // A click as the user gives it: the box toggles itself, then its Click handler runs.
         private static void Click(CheckBox box) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+
+        // As setPasswordMode names it: Mono's registry keeps one cache for each spelling of a key.
+        private const string CitrixKey = @"Software\WOW6432Node\Citrix\\AuthManager";
+
+        private static object PasswordMode()
+        {
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey)) { return key.GetValue("SavePasswordMode"); }
+        }
+
+        // Clicks Install in the working folder of the Windows stand-in, against the download server's stand-in that
+        // autoinstaller.sh started, waits for the finish controls and returns the installers' log.
+        private string[] Install()
+        {
+            string work = Environment.GetEnvironmentVariable("AUTOINSTALLER_WORK");
+            Directory.SetCurrentDirectory(work);
+            File.Delete("installers.log");
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey, true)) { key.DeleteValue("SavePasswordMode", false); }
+            Properties.Settings.Default["DownloadServer"] = Environment.GetEnvironmentVariable("AUTOINSTALLER_SERVER");
+            Open("en-US");
+            On(() => { ((Button)Find("btn_Install")).PerformClick(); return 0; });
+            for (int i = 0; i < 240 && !On(() => Find("btn_Finish").Visible); i++) { Thread.Sleep(500); }
+            Assert.True(On(() => Find("lbl_Finish").Visible && Find("btn_Finish").Visible), "installation did not finish");
+            Assert.False(On(() => Find("btn_Install").Visible || Find("menuStrip_AutoInstallerForm").Visible));
+            Assert.Empty(Directory.GetFiles(Path.Combine(work, "C:")));
+            return File.ReadAllLines("installers.log");
+        }
+
+        [Fact]
+        public void Install_DownloadsAndRunsEveryInstallerInOrder()
+        {
+            Assert.Equal(new[]
+            {
+                "NET_Framework.exe /q /norestart",
+                "Visual_C_PP_2008.exe /install /quiet /norestart",
+                "Visual_C_PP_2013.exe /install /quiet /norestart",
+                "Visual_C_PP_2015.exe /install /quiet /norestart",
+                "ReceiverCleanupUtility.exe /silent",
+                "TriceratRemovalScript.exe",
+                "CitrixWorkspaceAppLTSR.exe /Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false",
+                @"msiexec.exe /qn APPDIR=C:\Program Files\Tricerat /i C:\ScrewDriversClient_x64.msi",
+            }, Install());
+            Assert.Equal("Done.", On(() => Find("lbl_Progress").Text));
+            Assert.Null(PasswordMode());
+        }
+
+        [Fact]
+        public void Install_RunsTheCitrixReceiverChosenUnderParameters()
+        {
+            ArgumentsForm.receiverChecked = true;
+            try { Assert.Contains("CitrixReceiverWeb.exe /Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", Install()); }
+            finally { ArgumentsForm.receiverChecked = false; }
+        }
+
+        [Fact]
+        public void Install_WithNeverSavePassword_SetsCitrixPasswordMode()
+        {
+            ArgumentsForm.passwordChecked = true;
+            try { Install(); }
+            finally { ArgumentsForm.passwordChecked = false; }
+            Assert.Equal("Never", PasswordMode());
+        }
+
+        [Fact]
+        public void Finish_EndsTheProgram()
+        {
+            Open("en-US");
+            On(() => { form.setProgressDone(); return 0; });
+            On(() => { ((Button)Find("btn_Finish")).PerformClick(); return 0; });
+            Assert.True(ui.Join(30000), "program did not end");
+        }
+
+        [Fact]
+        public void RenameFile_GivesTheWebInstallerName()
+        {
+            Open("en-US");
+            Assert.Equal(@"C:\CitrixWorkspaceAppWeb.exe", form.renameFile(@"C:\CitrixWorkspaceApp.exe"));
+        }
+
+        [Fact]
+        public void NeedsDotNetFramework_OnlyBelowRelease528040()
+        {
+            const string ndp = @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full";
+            Open("en-US");
+            try
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ndp)) { key.SetValue("Release", 528039); }
+                Assert.True(form.needsDotNetFramework());
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(ndp)) { key.SetValue("Release", 528040); }
+                Assert.False(form.needsDotNetFramework());
+            }
+            finally { Registry.LocalMachine.DeleteSubKeyTree(ndp, false); }
+        }
     }
 }
