@@ -33,6 +33,8 @@ namespace AutoInstaller.Tests
 
         private T On<T>(Func<T> action) => (T)form.Invoke(action);
 
+        private void Do(Action action) => form.Invoke(action);
+
         private Control Find(string name) => form.Controls.Find(name, true)[0];
 
         private ToolStripMenuItem Item(string name)
@@ -42,6 +44,11 @@ namespace AutoInstaller.Tests
         }
 
         private bool[] LanguagesChecked() => On(() => new[] { Item("germanToolStripMenuItem").Checked, Item("englishToolStripMenuItem").Checked, Item("frenchToolStripMenuItem").Checked });
+
+        // A click as the user gives it: the box toggles itself, then its Click handler runs.
+        private static void Click(CheckBox box) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+
+        private static bool[] Ticks(ArgumentsForm parameters) => new[] { parameters.CB_ArgumentsReceiver.Checked, parameters.CB_ArgumentsWorkspace.Checked, parameters.CB_ArgumentsPassword.Checked };
 
         public void Dispose()
         {
@@ -80,7 +87,7 @@ namespace AutoInstaller.Tests
         public void LanguagesMenu_SwitchesEveryText()
         {
             Open("en-US");
-            On(() => { Item("germanToolStripMenuItem").PerformClick(); return 0; });
+            Do(() => { Item("germanToolStripMenuItem").PerformClick(); });
             Assert.Equal(new[] { true, false, false }, LanguagesChecked());
             Assert.Equal("DRAMELIN-CLOUD Installationsprogramm", On(() => Find("lbl_Title").Text));
             Assert.Equal("Parameter", On(() => Item("parameterToolStripMenuItem").Text));
@@ -92,25 +99,22 @@ namespace AutoInstaller.Tests
         {
             ArgumentsForm.receiverChecked = ArgumentsForm.workspaceChecked = ArgumentsForm.passwordChecked = false;
             Open("en-US");
-            On(() => { Item("parameterToolStripMenuItem").PerformClick(); return 0; });
+            Do(() => { Item("parameterToolStripMenuItem").PerformClick(); });
             ArgumentsForm parameters = On(() => form.argumentsForm);
             Assert.True(On(() => parameters.Visible));
             Assert.Equal(On(() => form.Location), On(() => parameters.Location));
 
-            On(() => { Click(parameters.CB_ArgumentsWorkspace); Click(parameters.CB_ArgumentsReceiver); Click(parameters.CB_ArgumentsPassword); return 0; });
-            Assert.Equal(new[] { true, false, true }, On(() => new[] { parameters.CB_ArgumentsReceiver.Checked, parameters.CB_ArgumentsWorkspace.Checked, parameters.CB_ArgumentsPassword.Checked }));
-            On(() => { parameters.BTN_ArgumentsSave.PerformClick(); return 0; });
+            Do(() => { Click(parameters.CB_ArgumentsWorkspace); Click(parameters.CB_ArgumentsReceiver); Click(parameters.CB_ArgumentsPassword); });
+            Assert.Equal(new[] { true, false, true }, On(() => Ticks(parameters)));
+            Do(() => { parameters.BTN_ArgumentsSave.PerformClick(); });
             Assert.False(On(() => parameters.Visible));
             Assert.True(ArgumentsForm.receiverChecked && ArgumentsForm.passwordChecked && !ArgumentsForm.workspaceChecked);
 
-            On(() => { Item("parameterToolStripMenuItem").PerformClick(); return 0; });
+            Do(() => { Item("parameterToolStripMenuItem").PerformClick(); });
             Assert.NotSame(parameters, On(() => form.argumentsForm));
-            Assert.Equal(new[] { true, false, true }, On(() => new[] { form.argumentsForm.CB_ArgumentsReceiver.Checked, form.argumentsForm.CB_ArgumentsWorkspace.Checked, form.argumentsForm.CB_ArgumentsPassword.Checked }));
+            Assert.Equal(new[] { true, false, true }, On(() => Ticks(form.argumentsForm)));
             ArgumentsForm.receiverChecked = ArgumentsForm.passwordChecked = false;
         }
-
-        // A click as the user gives it: the box toggles itself, then its Click handler runs.
-        private static void Click(CheckBox box) => typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
 
         // As setPasswordMode names it: Mono's registry keeps one cache for each spelling of a key.
         private const string CitrixKey = @"Software\WOW6432Node\Citrix\\AuthManager";
@@ -130,7 +134,7 @@ namespace AutoInstaller.Tests
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey, true)) { key.DeleteValue("SavePasswordMode", false); }
             Properties.Settings.Default["DownloadServer"] = Environment.GetEnvironmentVariable("AUTOINSTALLER_SERVER");
             Open("en-US");
-            On(() => { ((Button)Find("btn_Install")).PerformClick(); return 0; });
+            Do(() => { ((Button)Find("btn_Install")).PerformClick(); });
             for (int i = 0; i < 240 && !On(() => Find("btn_Finish").Visible); i++) { Thread.Sleep(500); }
             Assert.True(On(() => Find("lbl_Finish").Visible && Find("btn_Finish").Visible), "installation did not finish");
             Assert.False(On(() => Find("btn_Install").Visible || Find("menuStrip_AutoInstallerForm").Visible));
@@ -177,8 +181,8 @@ namespace AutoInstaller.Tests
         public void Finish_EndsTheProgram()
         {
             Open("en-US");
-            On(() => { form.setProgressDone(); return 0; });
-            On(() => { ((Button)Find("btn_Finish")).PerformClick(); return 0; });
+            Do(() => { form.setProgressDone(); });
+            Do(() => { ((Button)Find("btn_Finish")).PerformClick(); });
             Assert.True(ui.Join(30000), "program did not end");
         }
 
