@@ -7,8 +7,7 @@ run="$root/.run"
 case "${1:-}" in test | start) ;; *) echo "usage: $0 test|start" >&2; exit 2 ;; esac
 
 rm -rf "$run/work" "$run/registry" "$run/server"
-# A Citrix install leaves the AuthManager key behind.
-mkdir -p "$run/work/C:" "$run/registry/LocalMachine/software/wow6432node/citrix/authmanager"
+mkdir -p "$run/work/C:" "$run/registry"
 gcc -shared -fPIC -O2 -o "$run/windows.so" "$root/stubs/windows.c" -ldl
 dotnet build "$root/stubs/Installer/Installer.csproj" -o "$run/installer" -v q -nologo
 cp "$run/installer/Installer.exe" "$run/work/msiexec.exe"
@@ -18,8 +17,6 @@ server=$!
 trap 'kill $server' EXIT
 until (exec 3<> "/dev/tcp/127.0.0.1/$port") 2> /dev/null; do sleep 0.2; done
 
-# The stand-in for a Windows whose display language is German, English or French.
-case "${LANG:-}" in de* | en* | fr*) ;; *) export LANG=en_US.UTF-8 ;; esac
 export MONO_IOMAP=all MONO_REGISTRY_PATH="$run/registry"
 if [ "$1" = test ]; then
     AUTOINSTALLER_SERVER="http://127.0.0.1:$port/" AUTOINSTALLER_WORK="$run/work" LD_PRELOAD="$run/windows.so" \

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -68,6 +69,14 @@ namespace AutoInstaller.Tests
         }
 
         [Fact]
+        public void Start_InAnotherSystemLanguage_ShowsWindowInEnglish()
+        {
+            Open("es-ES");
+            Assert.Equal(new[] { false, true, false }, LanguagesChecked());
+            Assert.Equal("Install", On(() => Find("btn_Install").Text));
+        }
+
+        [Fact]
         public void Start_WithoutWindowsStandIn_ShowsOsError()
         {
             var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe") + "\"") { UseShellExecute = false };
@@ -121,7 +130,7 @@ namespace AutoInstaller.Tests
 
         private static object PasswordMode()
         {
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey)) { return key.GetValue("SavePasswordMode"); }
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey)) { return key?.GetValue("SavePasswordMode"); }
         }
 
         // Clicks Install in the working folder of the Windows stand-in, against the download server's stand-in that
@@ -131,7 +140,7 @@ namespace AutoInstaller.Tests
             string work = Environment.GetEnvironmentVariable("AUTOINSTALLER_WORK");
             Directory.SetCurrentDirectory(work);
             File.Delete("installers.log");
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(CitrixKey, true)) { key.DeleteValue("SavePasswordMode", false); }
+            Registry.LocalMachine.DeleteSubKeyTree(CitrixKey, false);
             Properties.Settings.Default["DownloadServer"] = Environment.GetEnvironmentVariable("AUTOINSTALLER_SERVER");
             Open("en-US");
             Do(() => { ((Button)Find("btn_Install")).PerformClick(); });
@@ -158,6 +167,48 @@ namespace AutoInstaller.Tests
             }, Install());
             Assert.Equal("Done.", On(() => Find("lbl_Progress").Text));
             Assert.Null(PasswordMode());
+        }
+
+        private static string Xdotool(string arguments)
+        {
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output.Trim();
+            }
+        }
+
+        // Runs the program itself, as its start does, against a download server that has no installers (missing/), or that
+        // answers with a page in place of each installer (?/, which its stand-in answers with its folder listing).
+        [Theory]
+        [InlineData("missing/", "Error")]
+        [InlineData("?/", "Download completed.")]
+        public void Install_WhenAnInstallerFails_ShowsTheErrorAndEnds(string path, string shownFirst)
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe");
+            string server = Environment.GetEnvironmentVariable("AUTOINSTALLER_SERVER") + path;
+            File.WriteAllText(exe + ".config", Regex.Replace(File.ReadAllText(exe + ".config"), "<value>.*</value>", "<value>" + server + "</value>"));
+            string work = Environment.GetEnvironmentVariable("AUTOINSTALLER_WORK");
+            File.Delete(Path.Combine(work, "installers.log"));
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, WorkingDirectory = work, RedirectStandardError = true };
+            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
+            using (Process app = Process.Start(info))
+            {
+                try
+                {
+                    Xdotool("search --sync --name ^Install$ mousemove --window %1 5 5 click 1");
+                    Assert.Equal(shownFirst, Xdotool("search --sync --name ^(Download.completed.|Error)$ getwindowname"));
+                    Xdotool("search --sync --name ^Error$ search --name ^OK$ mousemove --window %1 5 5 click 1");
+                    Assert.True(app.WaitForExit(30000), "program did not end");
+                    Assert.DoesNotContain("Unhandled", app.StandardError.ReadToEnd());
+                }
+                finally
+                {
+                    if (!app.HasExited) { app.Kill(); }
+                }
+            }
+            Assert.False(File.Exists(Path.Combine(work, "installers.log")));
         }
 
         [Fact]

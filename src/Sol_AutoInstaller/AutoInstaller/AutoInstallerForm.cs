@@ -68,6 +68,9 @@ namespace AutoInstaller
                 case "fr":
                     frenchToolStripMenuItem.Checked = true;
                     break;
+                default:
+                    englishToolStripMenuItem.Checked = true;
+                    break;
             }
 
             res_man = new ResourceManager("AutoInstaller.Res_" + System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, Assembly.GetExecutingAssembly());
@@ -187,7 +190,7 @@ namespace AutoInstaller
             catch (Exception e)
             {
                 MessageBox.Show(e.ToString(), error, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Application.Exit();
+                Environment.Exit(1); // the next install threads would go on and fail on the closed window
             }
         }
 
@@ -240,6 +243,13 @@ namespace AutoInstaller
         private void webClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
             string webClient_DownloadFileCompleted_Completed = res_man.GetString("webClient_DownloadFileCompleted_Completed", cul);
+            string error = res_man.GetString("error", cul);
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.ToString(), error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Environment.Exit(1); // the install threads wait for this download, so Application.Exit would not end them
+            }
+
             this.BeginInvoke((MethodInvoker)delegate
             {
                 lbl_Progress.Text = webClient_DownloadFileCompleted_Completed;
@@ -318,7 +328,7 @@ namespace AutoInstaller
 
         private void setPasswordMode()
         {
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(@"Software\WOW6432Node\Citrix\\AuthManager", true);
+            RegistryKey regKey = Registry.LocalMachine.CreateSubKey(checkArchitecture64Bit() ? @"Software\WOW6432Node\Citrix\\AuthManager" : @"Software\Citrix\AuthManager");
             regKey.SetValue("SavePasswordMode", "Never", RegistryValueKind.String);
         }
 
