@@ -211,12 +211,15 @@ namespace AutoInstaller.Tests
             Assert.False(File.Exists(Path.Combine(work, "installers.log")));
         }
 
-        [Fact]
-        public void Install_RunsTheCitrixReceiverChosenUnderParameters()
+        [Theory]
+        [InlineData(true, "CitrixReceiverWeb.exe")]
+        [InlineData(false, "CitrixWorkspaceAppWeb.exe")]
+        public void Install_RunsTheCitrixChosenUnderParameters(bool receiver, string installer)
         {
-            ArgumentsForm.receiverChecked = true;
-            try { Assert.Contains("CitrixReceiverWeb.exe /Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", Install()); }
-            finally { ArgumentsForm.receiverChecked = false; }
+            ArgumentsForm.receiverChecked = receiver;
+            ArgumentsForm.workspaceChecked = !receiver;
+            try { Assert.Contains(installer + " /Silent /noreboot /AutoUpdateCheck=disabled SELFSERVICEMODE=false", Install()); }
+            finally { ArgumentsForm.receiverChecked = ArgumentsForm.workspaceChecked = false; }
         }
 
         [Fact]
