@@ -51,6 +51,26 @@ namespace AutoInstaller.Tests
 
         private static bool[] Ticks(ArgumentsForm parameters) => new[] { parameters.CB_ArgumentsReceiver.Checked, parameters.CB_ArgumentsWorkspace.Checked, parameters.CB_ArgumentsPassword.Checked };
 
+        private static readonly string Exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe");
+
+        // The program itself, started with mono as autoinstaller.sh starts it, in English.
+        private static ProcessStartInfo ProgramStartInfo()
+        {
+            var info = new ProcessStartInfo("mono", "\"" + Exe + "\"") { UseShellExecute = false };
+            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
+            return info;
+        }
+
+        // Runs xdotool and returns what it printed; a search --sync that finds nothing in 30 s is ended and prints nothing.
+        private static string Xdotool(string arguments)
+        {
+            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                if (!xdotool.WaitForExit(30000)) { xdotool.Kill(); }
+                return xdotool.StandardOutput.ReadToEnd().Trim();
+            }
+        }
+
         public void Dispose()
         {
             if (ui != null && ui.IsAlive) { form.BeginInvoke((MethodInvoker)Application.ExitThread); }
@@ -79,14 +99,11 @@ namespace AutoInstaller.Tests
         [Fact]
         public void Start_WithoutWindowsStandIn_ShowsOsError()
         {
-            var info = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe") + "\"") { UseShellExecute = false };
+            ProcessStartInfo info = ProgramStartInfo();
             info.EnvironmentVariables.Remove("LD_PRELOAD");
-            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
             using (Process app = Process.Start(info))
-            using (Process search = Process.Start(new ProcessStartInfo("xdotool", "search --sync --name ^Error$") { UseShellExecute = false }))
             {
-                bool found = search.WaitForExit(30000) && search.ExitCode == 0;
-                if (!search.HasExited) { search.Kill(); }
+                bool found = Xdotool("search --sync --name ^Error$") != "";
                 app.Kill();
                 Assert.True(found, "no error box");
             }
@@ -169,16 +186,6 @@ namespace AutoInstaller.Tests
             Assert.Null(PasswordMode());
         }
 
-        private static string Xdotool(string arguments)
-        {
-            using (Process xdotool = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                string output = xdotool.StandardOutput.ReadToEnd();
-                xdotool.WaitForExit();
-                return output.Trim();
-            }
-        }
-
         // Runs the program itself, as its start does, against a download server that has no installers (missing/), or that
         // answers with a page in place of each installer (?/, which its stand-in answers with its folder listing).
         [Theory]
@@ -186,13 +193,13 @@ namespace AutoInstaller.Tests
         [InlineData("?/", "Download completed.")]
         public void Install_WhenAnInstallerFails_ShowsTheErrorAndEnds(string path, string shownFirst)
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AutoInstaller.exe");
             string server = Environment.GetEnvironmentVariable("AUTOINSTALLER_SERVER") + path;
-            File.WriteAllText(exe + ".config", Regex.Replace(File.ReadAllText(exe + ".config"), "<value>.*</value>", "<value>" + server + "</value>"));
+            File.WriteAllText(Exe + ".config", Regex.Replace(File.ReadAllText(Exe + ".config"), "<value>.*</value>", "<value>" + server + "</value>"));
             string work = Environment.GetEnvironmentVariable("AUTOINSTALLER_WORK");
             File.Delete(Path.Combine(work, "installers.log"));
-            var info = new ProcessStartInfo("mono", "\"" + exe + "\"") { UseShellExecute = false, WorkingDirectory = work, RedirectStandardError = true };
-            info.EnvironmentVariables["LANG"] = "en_US.UTF-8";
+            ProcessStartInfo info = ProgramStartInfo();
+            info.WorkingDirectory = work;
+            info.RedirectStandardError = true;
             using (Process app = Process.Start(info))
             {
                 try
