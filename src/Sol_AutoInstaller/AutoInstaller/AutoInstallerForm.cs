@@ -230,12 +230,12 @@ namespace AutoInstaller
         {
             this.BeginInvoke((MethodInvoker)delegate
             {
-                double totalByte = double.Parse(e.BytesReceived.ToString());
-                double allByte = double.Parse(e.TotalBytesToReceive.ToString());
+                double totalByte = e.BytesReceived;
+                double allByte = e.TotalBytesToReceive;
                 double percentage = totalByte / allByte * 100;
 
                 lbl_Progress.Text = "Download: " + e.BytesReceived.ToString() + " / " + e.TotalBytesToReceive.ToString() + " bytes ";
-                int value = int.Parse(Math.Truncate(percentage).ToString());
+                int value = (int)Math.Truncate(percentage);
                 progressBar_single.Value = value;
             });
         }
