@@ -36,7 +36,7 @@ namespace AutoInstaller
 
         private void ArgumentsForm_LocationChanged(object sender, EventArgs e)
         {
-            this.Location = new System.Drawing.Point { X = AutoInstallerForm.AIF.Location.X, Y = AutoInstallerForm.AIF.Location.Y };
+            this.Location = AutoInstallerForm.AIF.Location;
         }
 
         private void btn_ArgumentsSave_Click(object sender, EventArgs e)

@@ -73,7 +73,7 @@ namespace AutoInstaller
                     break;
             }
 
-            res_man = new ResourceManager("AutoInstaller.Res_" + System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, Assembly.GetExecutingAssembly());
+            res_man = new ResourceManager("AutoInstaller.Res_" + CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, Assembly.GetExecutingAssembly());
             switch_language();
 
             checkOS();
@@ -280,7 +280,7 @@ namespace AutoInstaller
 
         private string getCurrentSysLanguage()
         {
-            return System.Globalization.CultureInfo.CurrentUICulture.Name.Split('-')[0];
+            return CultureInfo.CurrentUICulture.Name.Split('-')[0];
         }
 
         public bool needsDotNetFramework() // Check .NET Framework Version
@@ -352,7 +352,7 @@ namespace AutoInstaller
                 argumentsForm.CB_ArgumentsPassword.Checked = true;
             }
 
-            argumentsForm.Location = new System.Drawing.Point { X = AIF.Location.X, Y = AIF.Location.Y };
+            argumentsForm.Location = AIF.Location;
             argumentsForm.TopMost = true;
         }
 
